@@ -6,7 +6,7 @@ namespace Microsoft.CodeAnalysis
     /// Kept in the Microsoft.CodeAnalysis namespace so its full name matches the compiler's
     /// attribute.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface | AttributeTargets.Delegate | AttributeTargets.Method)]
     sealed class EmbeddedAttribute : Attribute
     {
     }

@@ -1,0 +1,6 @@
+namespace ScriptDrawer.Shared;
+
+public interface IRef<T>
+{
+    Task<T> ResolveAsync(CancellationToken cancellationToken);
+}
