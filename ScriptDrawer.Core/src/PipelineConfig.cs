@@ -8,7 +8,7 @@ public record PipelineConfig(
     IReadOnlyDictionary<string, IReadOnlyList<object>> Matrix,
     object Configuration)
 {
-    public IEnumerable<(IReadOnlyList<int> MatrixIndices, object Pipeline)> BuildConfigs()
+    public IEnumerable<(IReadOnlyList<int> MatrixIndices, object Configuration)> BuildConfigs()
     {
         var indices = new int[Matrix.Count];
         var matrixPairs = Matrix.ToList();
@@ -18,15 +18,15 @@ public record PipelineConfig(
 
         do
         {
-            var pipeline = Build();
+            var configuration = Build();
             for (var i = 0; i < indices.Length; ++i)
-                propertyInfos[i].SetValue(pipeline, matrixPairs[i].Value[indices[i]]);
+                propertyInfos[i].SetValue(configuration, matrixPairs[i].Value[indices[i]]);
 
             // Snapshot, because TryIncrement keeps mutating the same array.
-            yield return (indices.ToImmutableArray(), pipeline);
+            yield return (indices.ToImmutableArray(), configuration);
         } while (TryIncrement());
 
-        // Odometer: index 0 turns fastest and carries on wrap; sizes 2 and 3 give six pipelines.
+        // Odometer: index 0 turns fastest and carries on wrap; sizes 2 and 3 give six configurations.
         // An empty matrix yields one.
         bool TryIncrement()
         {
@@ -42,12 +42,12 @@ public record PipelineConfig(
 
         object Build()
         {
-            var pipeline = Activator.CreateInstance(Type);
+            var configuration = Activator.CreateInstance(Type);
             // Configuration must be a Type instance; matrix values later override these copies.
             foreach (var property in Type.GetProperties())
-                property.SetValue(pipeline, property.GetValue(Configuration));
+                property.SetValue(configuration, property.GetValue(Configuration));
 
-            return pipeline;
+            return configuration;
         }
     }
 }

@@ -23,7 +23,7 @@ public class PipelineConfigTests
         Assert.Equal([(0, 0), (1, 0), (0, 1), (1, 1), (0, 2), (1, 2)], configs.Select(c => (c.MatrixIndices[0], c.MatrixIndices[1])));
         Assert.All(configs, c =>
         {
-            var sample = Assert.IsType<Sample>(c.Pipeline);
+            var sample = Assert.IsType<Sample>(c.Configuration);
             Assert.NotSame(configuration, sample);
             Assert.Equal((matrix["A"][c.MatrixIndices[0]], matrix["B"][c.MatrixIndices[1]], "c"), (sample.A, sample.B, sample.C));
         });
